@@ -240,7 +240,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
                         }
                         label_current_version.Visible = true;
                         label_target_version.Visible = true;
-                        OnUpdateLabelText(label_current_version, ResourceStr.dongleversion + dongleNorVersion, Convert.ToInt32(this.is_dg_update_req));
+                        OnUpdateLabelText(label_current_version, ResourceStr.dongleversion + dongleNxpVersion, Convert.ToInt32(this.is_dg_update_req));
                         OnUpdateLabelText(label_target_version, ResourceStr.newver + Common.Info.dongle_nxp_version, 0);
                         this.labelStep1.ForeColor = Common.lightgray;
 
