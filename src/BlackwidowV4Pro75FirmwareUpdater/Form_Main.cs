@@ -492,6 +492,8 @@ namespace BlackwidowV4Pro75FirmwareUpdater
                     e.Result = ixtelin.update_firmware_process(tmpDevHandle, Common.Info.dev_pid, Common.Info.dev_nor_fw_path);
 
                     Thread.Sleep(1500);
+                    ixtelin.CloseDevHandle(tmpDevHandle);
+                    ixtelin.CloseDevHandle(mDevHandle);
                     for (int i = 0; i < 10; ++i)
                     {
                         mDevHandle = ixtelin.ConnectDevice(Common.Info.dev_vid, Common.Info.dev_pid);
@@ -504,6 +506,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
             }
             catch (Exception exp)
             {
+                e.Result = 6;
                 Console.WriteLine(exp.ToString());
             }
         }
@@ -542,7 +545,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
                 }
                 else if (update_status[0] == 1)
                 {
-                    Console.WriteLine("Boot and App object version:" + String.Format("V{0:x}.{1:x}.{2:x}//V{3:x}.{4:x}.{5:x}", (progress_status[0] & 0x0F00) >> 8, (progress_status[0] & 0x00F0) >> 4, (progress_status[0] & 0x000F), ((progress_status[0] & 0x0F000000) >> 24), ((progress_status[0] & 0x00F00000) >> 20), ((progress_status[0] & 0x000F0000) >> 16)) + ".");
+                    Console.WriteLine("Boot and App object version:" + String.Format("V{0:x}.{1:x}.{2:x}//V{3:x}.{4:x}.{5:x}", (progress_status[0] & 0x0F00) >> 8, (progress_status[0] & 0x00F0) >> 4, (progress_status[0] & 0x000F), ((progress_status[1] & 0x0F00) >> 8), ((progress_status[1] & 0x00F0) >> 4), (progress_status[1] & 0x000F)) + ".");
                     return;
                 }
                 else
@@ -680,6 +683,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
                         {
                             break;
                         }
+                        ixtelin.CloseDevHandle(mDongleHandle);
                     }
                     Thread.Sleep(300);
                     TimeSpan tmr = DateTime.Now - t1;

@@ -54,9 +54,7 @@ namespace MelriZa
 
         private bool setInitFileString(string iniFile, string category, string key, string strD)
         {
-            // The API's return value is not examined, so this reports true in every case.
-            WritePrivateProfileString(category, key, strD, iniFile);
-            return true;
+            return WritePrivateProfileString(category, key, strD, iniFile) != 0;
         }
 
         /// <summary>

@@ -195,7 +195,7 @@ namespace MelriZa
         {
 			// Each GetObject result is turned into text with ToString, so a missing key throws a
 			// NullReferenceException out of the constructor.
-			ResourceSet resSet = new ResourceSet(resfile);
+			using ResourceSet resSet = new ResourceSet(resfile);
 
             sVID = resSet.GetObject(VID).ToString();
             sPID = resSet.GetObject(PID).ToString();
@@ -273,9 +273,9 @@ namespace MelriZa
             {
                 // FileMode.Create truncates an existing file, so a second run overwrites the
                 // earlier output.
-                FileStream fs = new FileStream(fw_path, FileMode.Create);
+                using FileStream fs = new FileStream(fw_path, FileMode.Create);
                 BinaryWriter bw = new BinaryWriter(fs);
-				ResourceSet resSet = new ResourceSet(resfile);
+				using ResourceSet resSet = new ResourceSet(resfile);
 
                 long read_size = 0;
                 // Convert.ToInt64 turns a missing size entry into 0, which skips the loop and

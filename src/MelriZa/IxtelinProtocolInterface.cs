@@ -60,6 +60,10 @@ namespace MelriZa
 
         [DllImport("Kernel32.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         internal static extern bool CloseHandle(IntPtr handle);
+
+        // The libraries keep the progress callbacks after registration, so they are kept here too.
+        private static UpdateProgressDelegate progressCallback;
+        private static UpdateProgressDelegate progressCallbackEx;
         public IntPtr ConnectDevice(string VID, string PID)
         {
             UInt16 vid = Convert.ToUInt16(VID, 16);
@@ -81,6 +85,7 @@ namespace MelriZa
         }
         public void update_progress(UpdateProgressDelegate func)
         {
+            progressCallback = func;
             upgrade_progress_percent(func);
         }
         public bool ResetUserSetting(IntPtr handle)
@@ -133,6 +138,7 @@ namespace MelriZa
 
         public void update_progress_ex(UpdateProgressDelegate func)
         {
+            progressCallbackEx = func;
             upgrade_progress_percent_ex(func);
         }
 

@@ -104,6 +104,7 @@ namespace MelriZa
                             Environment.Exit(0);
                             break;
                         }
+                        ixtelin.CloseDevHandle(hDevice);
                     }
                     catch
                     {
@@ -129,8 +130,9 @@ namespace MelriZa
             }
             catch (Exception exception)
             {
-                // On failure no page is created, so deviceForms stays null and no window is shown.
+                // On failure no page is created, so the process ends here.
                 MessageBox.Show(exception.Message);
+                Environment.Exit(1);
                 return;
             }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using BlackwidowV4Pro75FirmwareUpdater.Localization;
 using MelriZa;
@@ -84,30 +85,63 @@ namespace BlackwidowV4Pro75FirmwareUpdater.Tests
         }
 
         [Fact]
+        public void ProgressCallbacksRegisteredInlineSurviveACollection()
+        {
+            Devices("1532 02B3 1.0.2.0.1.2.1.0 PM2320H00001234 0 80 1.0.3.0.1.2.2.0 0 1",
+                    "1532 02B4 1.0.1.0.1.0.3.0 000000000000000 0 100 1.0.2.0.1.0.4.0 0");
+            IxtelinProtocolInterface ixtelin = new IxtelinProtocolInterface();
+            int[] seen = new int[2];
+            RegisterInline(ixtelin, seen);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Equal(0, ixtelin.update_firmware_process(ixtelin.ConnectDevice("1532", "110E"), "02B3", Common.Info.dev_nor_fw_path));
+            Assert.Equal(Result.SUCCESS, ixtelin.update_firmware_process_ex(0x1532, 0x02B4, Common.Info.dongle_nor_fw_path, 3, UpdateType.UpdatetType_FLASH));
+            Assert.Equal(new[] { 100, 100 }, seen);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void RegisterInline(IxtelinProtocolInterface ixtelin, int[] seen)
+        {
+            ixtelin.update_progress(p => seen[0] = p);
+            ixtelin.update_progress_ex(p => seen[1] = p);
+        }
+
+        /// <summary>
+        /// Clicks Update and closes the update-failed box: whether it showed before the page closed.
+        /// </summary>
+        private static bool UpdateFails(Form_Main form)
+        {
+            bool failed = false;
+            using (Timer watch = new Timer { Interval = 100 })
+            {
+                watch.Tick += (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms)
+                    {
+                        if (open != form && open.Text == form.Text)
+                        {
+                            failed = true;
+                            open.Close();
+                            return;
+                        }
+                    }
+                };
+                watch.Start();
+                Get<Button>(form, "buttonUpdate").PerformClick();
+                Pump(() => (failed && !Get<bool>(form, "isUpdating")) || form.IsDisposed);
+            }
+            return failed;
+        }
+
+        [Fact]
         public void FailedFlashShowsTheFailureAndResetsThePage()
         {
             Devices("1532 02B3 1.0.2.0.1.2.1.0 PM2320H00001234 0 80 1.0.3.0.1.2.2.0 1");
-            string failure = null;
             OnUi(() =>
             {
                 using (Form_Main form = ShowMain())
-                using (Timer watch = new Timer { Interval = 100 })
                 {
-                    watch.Tick += (s, e) =>
-                    {
-                        foreach (Form open in Application.OpenForms)
-                        {
-                            if (open != form && open.Text == form.Text)
-                            {
-                                failure = open.Text;
-                                open.Close();
-                                return;
-                            }
-                        }
-                    };
-                    watch.Start();
-                    Get<Button>(form, "buttonUpdate").PerformClick();
-                    Pump(() => failure != null && !Get<bool>(form, "isUpdating"));
+                    Assert.True(UpdateFails(form));
                     Assert.False(Get<Button>(form, "buttonUpdate").Enabled);
                     Assert.True(Get<Button>(form, "buttonCancel").Enabled);
                     Assert.False(Get<CustomProgressBar.CustomProgressBar>(form, "progressBarupdate").Visible);
@@ -116,6 +150,25 @@ namespace BlackwidowV4Pro75FirmwareUpdater.Tests
             });
             Assert.Contains("flash ry_core.enc 48 bytes failed", DeviceLog());
             Assert.StartsWith("1532 02B3 1.0.2.0.1.2.1.0 ", File.ReadAllText(DevicesFile));
+
+            // An error thrown in the Nordic core's update is a failure too, not a success.
+            Devices(OldKeyboard);
+            string pid = Common.Info.dev_pid;
+            OnUi(() =>
+            {
+                using (Form_Main form = ShowMain())
+                {
+                    Common.Info.dev_pid = "none";
+                    try
+                    {
+                        Assert.True(UpdateFails(form));
+                    }
+                    finally
+                    {
+                        Common.Info.dev_pid = pid;
+                    }
+                }
+            });
         }
 
         [Fact]
