@@ -29,7 +29,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form_Main));
-            this.backgroundWorker_NxpCoreUpdate = new System.ComponentModel.BackgroundWorker();
+            this.backgroundWorker_NorCoreUpdate = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorker_RyCoreUpdate = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorker_DongleNxpUpdate = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorker_DongleNorUpdate = new System.ComponentModel.BackgroundWorker();
@@ -50,10 +50,10 @@ namespace BlackwidowV4Pro75FirmwareUpdater
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_Close)).BeginInit();
             this.SuspendLayout();
             // 
-            // backgroundWorker_NxpCoreUpdate
+            // backgroundWorker_NorCoreUpdate
             // 
-            this.backgroundWorker_NxpCoreUpdate.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker_NxpCoreUpdate_DoWork);
-            this.backgroundWorker_NxpCoreUpdate.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorker_NxpCoreUpdate_RunWorkerCompleted);
+            this.backgroundWorker_NorCoreUpdate.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker_NorCoreUpdate_DoWork);
+            this.backgroundWorker_NorCoreUpdate.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorker_NorCoreUpdate_RunWorkerCompleted);
             // 
             // backgroundWorker_RyCoreUpdate
             // 
@@ -315,7 +315,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
 
         #endregion
 
-        private System.ComponentModel.BackgroundWorker backgroundWorker_NxpCoreUpdate;
+        private System.ComponentModel.BackgroundWorker backgroundWorker_NorCoreUpdate;
         private System.ComponentModel.BackgroundWorker backgroundWorker_RyCoreUpdate;
         private System.ComponentModel.BackgroundWorker backgroundWorker_DongleNxpUpdate;
         private System.ComponentModel.BackgroundWorker backgroundWorker_DongleNorUpdate;

@@ -13,7 +13,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
 {
     public partial class Form_Main : Form
     {
-        private string NXP_CORE_FILE_PATH = string.Empty;
+        private string NOR_CORE_FILE_PATH = string.Empty;
         private string RY_CORE_FILE_PATH = string.Empty;
         private DeviceListener devListener = new DeviceListener();
         private IxtelinProtocolInterface ixtelin = new IxtelinProtocolInterface();
@@ -474,7 +474,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
             }
         }
 
-        private void backgroundWorker_NxpCoreUpdate_DoWork(object sender, DoWorkEventArgs e)
+        private void backgroundWorker_NorCoreUpdate_DoWork(object sender, DoWorkEventArgs e)
         {
             try
             {             
@@ -511,7 +511,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
             }
         }
 
-        private void backgroundWorker_NxpCoreUpdate_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void backgroundWorker_NorCoreUpdate_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             int ret = Convert.ToInt32(e.Result);
             if (ret == 0) //Update firmware successfully, exit from bootloader.
@@ -604,9 +604,9 @@ namespace BlackwidowV4Pro75FirmwareUpdater
             {
                 Thread.Sleep(100);
                 Console.WriteLine(Common.Info.dev_mcu2_name + " FW is updating...");
-                if (!this.backgroundWorker_NxpCoreUpdate.IsBusy)
+                if (!this.backgroundWorker_NorCoreUpdate.IsBusy)
                 {
-                    this.backgroundWorker_NxpCoreUpdate.RunWorkerAsync();
+                    this.backgroundWorker_NorCoreUpdate.RunWorkerAsync();
                 }
             }
         }

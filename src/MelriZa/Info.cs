@@ -40,7 +40,7 @@ namespace MelriZa
 		/// Each size key gives the total byte count that ParseFWFile must write for the matching
 		/// image.
 		/// </summary>
-		private const string NXP_FW_SIZE = "Nordic Core FW Size";
+		private const string NOR_FW_SIZE = "Nordic Core FW Size";
         private const string DONGLE_NXP_FW_SIZE = "Dongle NXP FW Size";
         private const string DONGLE_NOR_FW_SIZE = "Dongle NOR FW Size";
 
@@ -221,7 +221,7 @@ namespace MelriZa
 
                 // Order matters: a failure on the Nordic image skips the RY image, the INI entry
                 // and the whole receiver section.
-                if(ParseFWFile(sNORFwPath, NXP_FW_SIZE, NOR_FW_SECTOR) == false)
+                if(ParseFWFile(sNORFwPath, NOR_FW_SIZE, NOR_FW_SECTOR) == false)
                 {
                     MessageBox.Show("Parse Nordic FW File Error!");
                     return;
