@@ -21,7 +21,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
         private IntPtr mDongleHandle = IntPtr.Zero;
 
         private string mRyIniPath = Path.GetDirectoryName(Application.ExecutablePath) + @"\update\update_config.ini";
-        private Common.VidPid devVidPid, btVidPid, dongleVidPid;
+        private Common.VidPid devVidPid, bootVidPid, dongleVidPid;
         private bool isUpdating = false;
         private UpdateProgressDelegate progress_callback;
         private MelriZa.RyCoreFwUpdateInterface.UPDATE_PROCESS_CALLBACK func;
@@ -79,8 +79,8 @@ namespace BlackwidowV4Pro75FirmwareUpdater
         {
             devVidPid = new Common.VidPid(Common.Info.dev_vid, Common.Info.dev_pid, false);
             devListener.AddDevice(devVidPid);
-            btVidPid = new Common.VidPid("1532", "110E", true);
-            devListener.AddDevice(btVidPid);
+            bootVidPid = new Common.VidPid("1532", "110E", true);
+            devListener.AddDevice(bootVidPid);
             dongleVidPid = new Common.VidPid(Common.Info.dongle_vid, Common.Info.dongle_pid, false);
             devListener.AddDevice(dongleVidPid);
             
@@ -111,7 +111,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
             if (isUpdating)
                 return;
 
-            if (e.GetVidPid() == btVidPid)
+            if (e.GetVidPid() == bootVidPid)
             {
                 if (e.IsConnected())
                 {
