@@ -52,7 +52,7 @@ namespace MelriZa
             return strVal.Split('\0')[0];
         }
 
-        private bool setInitFileString(string iniFile, string category, string key, string strD)
+        private bool setIniFileString(string iniFile, string category, string key, string strD)
         {
             return WritePrivateProfileString(category, key, strD, iniFile) != 0;
         }
@@ -136,7 +136,7 @@ namespace MelriZa
             string strK = EncryptionAndDecryption(k);
             string strD = EncryptionAndDecryption(value);
 
-            if (setInitFileString(iniFile, strC, strK, strD))
+            if (setIniFileString(iniFile, strC, strK, strD))
                 return true;
             else
                 return false;
@@ -151,7 +151,7 @@ namespace MelriZa
 
         public bool setIniValue(string category, string key, string strData)
         {
-            return setInitFileString(iniFile, category, key, strData);
+            return setIniFileString(iniFile, category, key, strData);
         }
     }
 }

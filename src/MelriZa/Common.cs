@@ -42,7 +42,7 @@ namespace MelriZa
         public const string SerialNumberRangeFirst = "PM2319H00000000";
         public const string SerialNumberRangeLast = "PM2341H99999999";
 
-        public static bool IsSerilanumberInRange(string serialNumber)
+        public static bool IsSerialNumberInRange(string serialNumber)
         {
             return serialNumber.Length == SerialNumberRangeFirst.Length
                 && string.CompareOrdinal(serialNumber, SerialNumberRangeFirst) >= 0
@@ -54,7 +54,7 @@ namespace MelriZa
         /// </summary>
         public static bool IsSerialNumberInRangeEx(string serialNumber)
         {
-            return IsSerilanumberInRange(serialNumber.Trim('\0'));
+            return IsSerialNumberInRange(serialNumber.Trim('\0'));
         }
 
         public static Color greendarktheme = Color.FromArgb(68, 214, 44);

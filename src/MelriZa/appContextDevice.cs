@@ -3,7 +3,7 @@
  * moving to whichever page Common.NextPage names when the current one closes. Construction first
  * handles the command-line arguments. A noforcequit argument ends the process unless the keyboard
  * or dongle answers, reports firmware below 1.2.2 and has a serial number that
- * Common.IsSerilanumberInRange accepts. InitializeDevice then sets the UI culture, builds the page
+ * Common.IsSerialNumberInRange accepts. InitializeDevice then sets the UI culture, builds the page
  * list and shows the guide page. After each close, OnFormClosed reads Common.NextPage, rebuilds
  * that page if its instance was disposed and shows it where the previous page stood.
  */
@@ -99,7 +99,7 @@ namespace MelriZa
                         }
                         // The 15-byte reply is decoded as ASCII and NUL padding is trimmed from
                         // both ends before the range check.
-                        if (!Common.IsSerilanumberInRange(Encoding.ASCII.GetString(listSN).Trim('\0')))
+                        if (!Common.IsSerialNumberInRange(Encoding.ASCII.GetString(listSN).Trim('\0')))
                         {
                             Environment.Exit(0);
                             break;

@@ -194,11 +194,11 @@ namespace BlackwidowV4Pro75FirmwareUpdater.Tests
         [Fact]
         public void SerialNumberRangeDecidesTheScaling()
         {
-            Assert.True(Common.IsSerilanumberInRange(Common.SerialNumberRangeFirst));
-            Assert.True(Common.IsSerilanumberInRange(Common.SerialNumberRangeLast));
-            Assert.False(Common.IsSerilanumberInRange("PM2319G99999999"));
-            Assert.False(Common.IsSerilanumberInRange("PM2341I00000000"));
-            Assert.False(Common.IsSerilanumberInRange("PM2320H0000123"));
+            Assert.True(Common.IsSerialNumberInRange(Common.SerialNumberRangeFirst));
+            Assert.True(Common.IsSerialNumberInRange(Common.SerialNumberRangeLast));
+            Assert.False(Common.IsSerialNumberInRange("PM2319G99999999"));
+            Assert.False(Common.IsSerialNumberInRange("PM2341I00000000"));
+            Assert.False(Common.IsSerialNumberInRange("PM2320H0000123"));
             Assert.True(Common.IsSerialNumberInRangeEx("PM2320H00001234"));
             Assert.False(Common.IsSerialNumberInRangeEx("PM2320H0000123\0"));
 
