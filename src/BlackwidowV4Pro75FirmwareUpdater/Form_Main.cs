@@ -642,7 +642,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
         private void backgroundWorker_DongleUpdate_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             int ret = Convert.ToInt32(e.Result);
-            if (ret == 2)
+            if (ret == (int)Result.SUCCESS)
             {
                 is_dongle_mcu1_update = false;
                 Console.WriteLine("Dongle Nordic core FW is updating...");
@@ -701,7 +701,7 @@ namespace BlackwidowV4Pro75FirmwareUpdater
         private void backgroundWorker_DongleNorUpdate_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             int ret = Convert.ToInt32(e.Result);
-            if (ret == 2)
+            if (ret == (int)Result.SUCCESS)
             {
                 this.isUpdating = false;
                 if (!this.backgroundWorker_reset_dev.IsBusy)

@@ -73,7 +73,7 @@ namespace MelriZa
             {
                 // XOR with one fixed byte is its own inverse: applying it twice returns the
                 // original byte, which getValue relies on.
-                bytes[i] = (byte)(byte)(bytes[i] ^ b);
+                bytes[i] = (byte)(bytes[i] ^ b);
             }
 
             return Encoding.Default.GetString(bytes);
