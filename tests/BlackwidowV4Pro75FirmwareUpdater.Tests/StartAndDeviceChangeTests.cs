@@ -38,10 +38,11 @@ namespace BlackwidowV4Pro75FirmwareUpdater.Tests
         }
 
         /// <summary>
-        /// Hands the form WM_DEVICECHANGE for a device interface with the given name.
+        /// Hands the form WM_DEVICECHANGE for the HID interface of the device with the given IDs.
         /// </summary>
-        private static void DeviceChange(Form form, bool arrival, string name)
+        private static void DeviceChange(Form form, bool arrival, string ids)
         {
+            string name = @"\\?\HID#" + ids + "#7&1&0000#{4d1e55b2-f16f-11cf-88cb-001111000030}";
             IntPtr broadcast = Marshal.AllocHGlobal(28 + 2 * (name.Length + 1));
             try
             {
@@ -70,18 +71,18 @@ namespace BlackwidowV4Pro75FirmwareUpdater.Tests
                     Assert.False(current.Visible);
 
                     Devices("1532 02B3 1.0.2.0.1.2.1.0 PM2320H00001234 0 80 1.0.3.0.1.2.2.0 0");
-                    DeviceChange(form, true, @"\\?\HID#VID_1532&PID_02B4&MI_05#7&1&0000#{4d1e55b2-f16f-11cf-88cb-001111000030}");
+                    DeviceChange(form, true, "VID_1532&PID_02B4&MI_05");
                     Assert.False(current.Visible);
-                    DeviceChange(form, true, @"\\?\HID#VID_1532&PID_02B3&MI_05#7&1&0000#{4d1e55b2-f16f-11cf-88cb-001111000030}");
+                    DeviceChange(form, true, "VID_1532&PID_02B3&MI_05");
                     Assert.True(current.Visible);
                     Assert.Equal(ResourceStr.devicever + "1.0.2", current.Text);
 
                     Devices();
-                    DeviceChange(form, false, @"\\?\HID#VID_1532&PID_02B3&MI_05#7&1&0000#{4d1e55b2-f16f-11cf-88cb-001111000030}");
+                    DeviceChange(form, false, "VID_1532&PID_02B3&MI_05");
                     Assert.False(current.Visible);
 
                     Devices("1532 02B3 1.0.2.0.1.2.1.0 PM2320H00001234 0 80 1.0.3.0.1.2.2.0 0 1");
-                    DeviceChange(form, true, @"\\?\HID#vid_1532&pid_110e#7&1&0000#{4d1e55b2-f16f-11cf-88cb-001111000030}");
+                    DeviceChange(form, true, "vid_1532&pid_110e");
                 }
             });
             Assert.Equal("1532:02B3 exit bootloader", DeviceLog().Trim());
